@@ -43,19 +43,17 @@ namespace PathologicalGames {
 		public Transform Spawn(string prefabName)
 		{
 			PrefabPool pool = _perPrefabPoolOptions.Find(p => p.prefabGO.name == prefabName);
+			if (pool.m_despawned.Count == 0 && pool.limitInstances && pool.m_spawned.Count >= pool.limitAmount)
+			{
+				if (!pool.limitFIFO)
+					return null;
+				Despawn(pool.m_spawned[0], transform);
+			}
 			Transform instance;
 			if (pool.m_despawned.Count > 0)
 			{
 				instance = pool.m_despawned[pool.m_despawned.Count - 1];
 				pool.m_despawned.RemoveAt(pool.m_despawned.Count - 1);
-			}
-			else if (pool.limitInstances && pool.m_spawned.Count >= pool.limitAmount)
-			{
-				if (!pool.limitFIFO)
-					return null;
-				instance = pool.m_spawned[0];
-				pool.m_spawned.RemoveAt(0);
-				instance.gameObject.SetActive(false);
 			}
 			else
 			{
