@@ -11,7 +11,7 @@ public class SpawnPoolManagerController : MonoBehaviour {
 	protected XmlDocument m_SpawnPoolManagerXMLDocument;
 	protected SpawnPoolObjectStruct[] m_spawnPoolObjectStructArray;
 	
-	protected PrefabPool[] m_pregfabPoolArray;
+	protected PrefabPool[] m_prefabPoolArray;
 
 	#region ini
 	internal void Initialization(MainController mainController)
@@ -19,7 +19,7 @@ public class SpawnPoolManagerController : MonoBehaviour {
 		m_mainController = mainController;
 		m_spawnPoolObjectStructArray = IniSpawnPoolXML ();
 		// One slot per XML item, so this line must run after IniSpawnPoolXML.
-		m_pregfabPoolArray = new PrefabPool[m_spawnPoolObjectStructArray.Length];
+		m_prefabPoolArray = new PrefabPool[m_spawnPoolObjectStructArray.Length];
 		// Must come after the array allocation, because IniSpawnPool fills that array by index.
 		IniMainSpawnPoolManager ();
 	}
@@ -68,7 +68,7 @@ public class SpawnPoolManagerController : MonoBehaviour {
 
 	protected void IniSpawnPool()
 	{
-		for(int i = 0;i<m_pregfabPoolArray.Length;i++)
+		for(int i = 0;i<m_prefabPoolArray.Length;i++)
 		{
 			PrefabPool m_tempPrefabPool = new PrefabPool ();
 			SpawnPoolObjectStruct m_tempObject = m_spawnPoolObjectStructArray[i];
@@ -89,9 +89,9 @@ public class SpawnPoolManagerController : MonoBehaviour {
 			m_tempPrefabPool.cullAbove = m_tempObject.m_cullAbove;
 			m_tempPrefabPool.cullDelay =m_tempObject.m_cullDelay;
 			m_tempPrefabPool.cullMaxPerPass = m_tempObject.m_cullMaxPerPass;
-			m_pregfabPoolArray[i] = m_tempPrefabPool;
+			m_prefabPoolArray[i] = m_tempPrefabPool;
 			// Registering here is what makes the entry visible to CreateSpawnPool.
-			m_mainSpawnPoolManager._perPrefabPoolOptions.Add(m_pregfabPoolArray[i]);
+			m_mainSpawnPoolManager._perPrefabPoolOptions.Add(m_prefabPoolArray[i]);
 		}
 	}   
 
