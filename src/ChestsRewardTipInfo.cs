@@ -24,7 +24,7 @@ public class ChestsRewardTipInfo : MonoBehaviour {
             rewardNumText[i].text = rewardNumStr[i];
             // Each rewardTypeStr entry must parse as an integer index within TypeSprites, or this
             // throws.
-            rewardImage[i].sprite= RwardTypeSpritControl.s_rwardTypeSpriiteControl.TypeSprites[int.Parse(rewardTypeStr[i])];
+            rewardImage[i].sprite= RwardTypeSpritControl.s_rwardTypeSpritControl.TypeSprites[int.Parse(rewardTypeStr[i])];
         }
         
     }

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class RwardTypeSpritControl : MonoBehaviour {
-	public static RwardTypeSpritControl s_rwardTypeSpriiteControl;
+	public static RwardTypeSpritControl s_rwardTypeSpritControl;
 	// One sprite per reward type, assigned in the scene.
 	public Sprite[] TypeSprites;
 
 	void Awake()
 	{
-		s_rwardTypeSpriiteControl = this;
+		s_rwardTypeSpritControl = this;
 	}
 }

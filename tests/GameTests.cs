@@ -100,7 +100,7 @@ public class GameTests {
 		tip.rewardTypeStr = new[] { "2", "0" };
 		tip.rewardNumStr = new[] { "x5", "x100" };
 		tip.setInfo();
-		Sprite[] sprites = RwardTypeSpritControl.s_rwardTypeSpriiteControl.TypeSprites;
+		Sprite[] sprites = RwardTypeSpritControl.s_rwardTypeSpritControl.TypeSprites;
 		Assert.Equal("x5", tip.rewardNumText[0].text);
 		Assert.Equal("x100", tip.rewardNumText[1].text);
 		Assert.Same(sprites[2], tip.rewardImage[0].sprite);
