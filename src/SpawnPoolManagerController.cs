@@ -27,8 +27,8 @@ public class SpawnPoolManagerController : MonoBehaviour {
 	{
 		m_SpawnPoolManagerXMLDocument = m_mainController.XMLResourcesControllerMemory.GetXMLDocumentByType("SpawnPoolManagerInventory.xml",XMLResourcesController.XMLSrructType.diyStruct);		
 		XmlNode rootNode = m_SpawnPoolManagerXMLDocument.SelectSingleNode("resources");
-		XmlNode XMLNode =rootNode.SelectSingleNode ("ResourceFile");
-		XmlNodeList spawnPoolXmlNodeList =XMLNode.SelectNodes ("item");
+		XmlNode resourceFileNode =rootNode.SelectSingleNode ("ResourceFile");
+		XmlNodeList spawnPoolXmlNodeList =resourceFileNode.SelectNodes ("item");
 
 		m_spawnPoolObjectStructArray = new SpawnPoolObjectStruct[spawnPoolXmlNodeList.Count];
 		XmlElement m_tempItemXmlElement = null;
