@@ -106,24 +106,21 @@ public class SpawnPoolManagerController : MonoBehaviour {
 	internal GameObject SpawnGameObjectByName(string objectName)
 	{
 		Transform m_spawnTransform = m_mainSpawnPoolManager.Spawn (objectName);
-		GameObject m_spawnObject = m_spawnTransform.gameObject;
-		return m_spawnObject;
+		return m_spawnTransform.gameObject;
 	}
 
 	internal AudioSource SpawnAudioSourceByName(string audioName)
 	{
 		Transform m_spawnTransform = m_mainSpawnPoolManager.Spawn (audioName);
 		// This is null when the pooled prefab has no AudioSource.
-		AudioSource m_spawnAudioSource = m_spawnTransform.gameObject.GetComponent<AudioSource>();
-		return m_spawnAudioSource;
+		return m_spawnTransform.gameObject.GetComponent<AudioSource>();
 	}
 
 	internal ParticleSystem SpawnParticleSystemByName(string particleName)
 	{
 		Transform m_spawnTransform = m_mainSpawnPoolManager.Spawn (particleName);
 		// This is null when the pooled prefab has no ParticleSystem.
-		ParticleSystem m_spawnParticleSystem = m_spawnTransform.gameObject.GetComponent<ParticleSystem>();
-		return m_spawnParticleSystem;
+		return m_spawnTransform.gameObject.GetComponent<ParticleSystem>();
 	}
 
 	internal void DespawnObject(GameObject obj)
